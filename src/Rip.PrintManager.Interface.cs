@@ -28,7 +28,7 @@ namespace PELDEBEX.ServerCluster.Rip.PrintManager
         {
             // The worker is named after the enum member, which is what lets FileType.Type parse
             // the name back later.
-            m_worker = new Worker(((object)type).ToString());
+            m_worker = new Worker(type.ToString());
         }
         public string Name
         {
